@@ -142,6 +142,7 @@ namespace Reticle
             client.ChannelDidNotExist += new BNSharp.ServerChatEventHandler(ChannelDidNotExist);
             client.ChannelListReceived += new BNSharp.ChannelListEventHandler(ChannelListReceived);
             client.ChannelWasFull += new BNSharp.ServerChatEventHandler(ChannelWasFull);
+            client.ChannelWasRestricted += new BNSharp.ServerChatEventHandler(ChannelWasRestricted);
             client.ClientCheckFailed += new BNSharp.ClientCheckFailedEventHandler(ClientCheckFailed);
             client.ClientCheckPassed += new EventHandler(ClientCheckPassed);
             client.Connected += new EventHandler(Connected);

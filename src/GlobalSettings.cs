@@ -136,8 +136,8 @@ namespace Reticle
                 radVideoEmbedNone.Checked = true;
             }
 
-            // These read keys carry a "-verbyte" suffix, while btnSave writes elements named star,
-            // w2bn, d2dv and war3 under Verbytes.
+            // btnSave writes elements named star, w2bn, d2dv and war3 under Verbytes; Manager.LoadSettings
+            // reads them back under these keys, with a "-verbyte" suffix.
             txtVerbyteSTAR.Text = Program.Window.checkSetting("star-verbyte");
             txtVerbyteW2BN.Text = Program.Window.checkSetting("w2bn-verbyte");
             txtVerbyteD2DV.Text = Program.Window.checkSetting("d2dv-verbyte");

@@ -202,6 +202,10 @@ namespace Reticle
         #region This switches our profile between tabs
         private void tabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (tabParentKey == null) // Mono raises this when Window_Load adds the first tab, before the key is set
+            {
+                return;
+            }
             // WebBrowser displayed after profile loads and switches between tabs
             WebBrowser browser = (WebBrowser)tabControl.TabPages[tabParentKey].Controls[0];
             browser.Document.InvokeScript("scrollBottom");
