@@ -24,6 +24,7 @@ namespace Reticle.Tests
         public static readonly string Folder = Application.StartupPath;
         private static Process bnet;
         private static Process site;
+        private static Process windowManager;
 
         public App()
         {
@@ -32,8 +33,10 @@ namespace Reticle.Tests
                 return;
             }
             File.Copy(Path.Combine(Folder, "config.test.xml"), ConfigPath, true);
-            bnet = Start("-u stubs/server.py --capacity 2 --restricted Restricted");
-            site = Start("-m http.server 6180 --bind 127.0.0.1 --directory stubs/site");
+            // Minimizing needs a window manager that tells Mono the window's state.
+            windowManager = Start("openbox", "");
+            bnet = Start("python3", "-u stubs/server.py --capacity 2 --restricted Restricted");
+            site = Start("python3", "-m http.server 6180 --bind 127.0.0.1 --directory stubs/site");
             Assert.True(Eventually(() => Listening(6112) && Listening(6180)), "the stand-in servers did not start");
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             Thread ui = new Thread(() => typeof(Program).Assembly.EntryPoint.Invoke(null, null));
@@ -45,16 +48,16 @@ namespace Reticle.Tests
 
         public void Dispose()
         {
-            if (!Program.Window.IsDisposed)
-            {
-                Ui(() => Program.Window.Close());
-            }
-            foreach (Process server in new Process[] { bnet, site })
+            foreach (Process server in new Process[] { bnet, site, windowManager })
             {
                 if (server != null && !server.HasExited)
                 {
                     server.Kill();
                 }
+            }
+            if (!Program.Window.IsDisposed && Program.Window.IsHandleCreated)
+            {
+                Ui(() => Program.Window.Close());
             }
         }
 
@@ -63,9 +66,9 @@ namespace Reticle.Tests
             get { return Path.Combine(Folder, "files", "config.xml"); }
         }
 
-        private static Process Start(string arguments)
+        private static Process Start(string program, string arguments)
         {
-            ProcessStartInfo info = new ProcessStartInfo("python3", arguments);
+            ProcessStartInfo info = new ProcessStartInfo(program, arguments);
             info.WorkingDirectory = Folder;
             info.UseShellExecute = false;
             info.RedirectStandardInput = true;
@@ -178,6 +181,9 @@ namespace Reticle.Tests
 
         public static void Select(string profile)
         {
+            // Main.tabControl_SelectedIndexChanged reads the bot's lists, which its own thread
+            // fills: let a burst of events (a join and the users that follow it) settle first.
+            Thread.Sleep(300);
             Ui(() => Program.Window.tabControl.SelectedTab = Program.Window.tabControl.TabPages[profile]);
         }
 
@@ -188,6 +194,26 @@ namespace Reticle.Tests
             {
                 Ui(() => ((ToolStripMenuItem)Member(Program.Window, "loadProfile")).DropDownItems[profile].PerformClick());
                 Assert.True(Eventually(() => Tab(profile) != null), profile + " did not load");
+            }
+        }
+
+        /// <summary>Unloads a profile through Bot > Load/Unload Profiles.</summary>
+        public static void Unload(string profile)
+        {
+            Ui(() => ((ToolStripMenuItem)Member(Program.Window, "loadProfile")).DropDownItems[profile].PerformClick());
+            Assert.True(Eventually(() => Tab(profile) == null), profile + " did not unload");
+        }
+
+        /// <summary>Connects the profiles afresh, one after another, to their home channel.</summary>
+        public static void Rejoin(params string[] profiles)
+        {
+            foreach (string profile in profiles)
+            {
+                Disconnect(profile);
+            }
+            foreach (string profile in profiles)
+            {
+                Connect(profile);
             }
         }
 

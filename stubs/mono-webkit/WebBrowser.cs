@@ -56,7 +56,17 @@ namespace Mono.WebKit
             AngleSharp.Dom.IDocument dom = Task.Run(() => BrowsingContext.New(config).OpenAsync(r => r.Content(html).Address(uri.AbsoluteUri))).Result;
             document = new Document(this, dom);
             Show();
-            string address = uri.AbsoluteUri;
+            Signal();
+        }
+
+        /// <summary>
+        /// Raises the three load events, so the control's document is complete again. Mono's
+        /// control also reloads (WebBrowser.Refresh) when it is disabled or enabled, as a modal
+        /// dialog does to the form: that keeps the page as it stands, as Windows does.
+        /// </summary>
+        internal void Signal()
+        {
+            string address = document.Dom.Url;
             host.BeginInvoke((MethodInvoker)delegate
             {
                 LoadStarted?.Invoke(this, new LoadStartedEventArgs(address, ""));
@@ -162,7 +172,7 @@ namespace Mono.WebKit
         public void Go(int index) { throw new NotSupportedException(); }
         public void Go(int index, bool relative) { throw new NotSupportedException(); }
         public void Home() { throw new NotSupportedException(); }
-        public void Reload() { throw new NotSupportedException(); }
-        public void Reload(ReloadOption option) { throw new NotSupportedException(); }
+        public void Reload() { browser.Signal(); }
+        public void Reload(ReloadOption option) { browser.Signal(); }
     }
 }
