@@ -54,6 +54,31 @@ namespace Reticle.Tests
             Assert.Equal(0, App.Tab("Reticle").ImageIndex);
         }
         [Fact]
+        public void Job02_UserIconsByWinsShareOneSetForStarcraftAndBroodWar()
+        {
+            Assert.Equal("star", Manager.GetClientIcon(24, "sexp"));
+            Assert.Equal("star-1", Manager.GetClientIcon(25, "sexp"));
+            Assert.Equal(Manager.GetClientIcon(260, "star"), Manager.GetClientIcon(260, "sexp"));
+            Assert.Equal("w2bn-5", Manager.GetClientIcon(100000, "w2bn"));
+            foreach (int wins in new int[] { 0, 25, 50, 100, 250, 500 })
+            {
+                foreach (string product in new string[] { "star", "w2bn" })
+                {
+                    Assert.True(System.IO.File.Exists(System.IO.Path.Combine(App.Folder, "files", "lib", "css", "images", "icons", Manager.GetClientIcon(wins, product) + ".bmp")));
+                }
+            }
+        }
+
+        [Fact]
+        public void Job02_VersionBytesFollowTheGlobalSettingsBoxes()
+        {
+            Assert.Equal(0xD3, App.Ui(() => Manager.GetVerbyte("SEXP")));
+            Assert.Equal(0x0E, App.Ui(() => Manager.GetVerbyte("D2XP")));
+            Assert.Equal(0x1C, App.Ui(() => Manager.GetVerbyte("W3XP")));
+            Assert.Equal(0, App.Ui(() => Manager.GetVerbyte("JSTR")));
+        }
+
+        [Fact]
         public void Job02_LogonFailuresEndInAFailedAccountCreation()
         {
             App.Disconnect("Third");
