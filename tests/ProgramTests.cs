@@ -79,6 +79,19 @@ namespace Reticle.Tests
         }
 
         [Fact]
+        public void Job02_AServerThatIsNotThereGivesAnError()
+        {
+            App.Disconnect("Third");
+            App.Load("Third");
+            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "server", "127.0.0.2"));
+            App.Select("Third");
+            App.Click("connectToolStripMenuItem");
+            Assert.True(App.Eventually(() => App.Page("chattext").Contains("Error: (</span><span class=\"yellow\">Connection failed</span>")), App.Page("chattext"));
+            Assert.False(App.Bot("Third").IsConnected());
+            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "server", "127.0.0.1"));
+        }
+
+        [Fact]
         public void Job02_LogonFailuresEndInAFailedAccountCreation()
         {
             App.Disconnect("Third");
