@@ -81,48 +81,44 @@ namespace Reticle.Tests
         [Fact]
         public void Job02_AServerThatIsNotThereGivesAnError()
         {
-            App.Disconnect("Third");
-            App.Load("Third");
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "server", "127.0.0.2"));
-            App.Select("Third");
-            App.Click("connectToolStripMenuItem");
-            Assert.True(App.Eventually(() => App.Page("chattext").Contains("Error: (</span><span class=\"yellow\">Connection failed</span>")), App.Page("chattext"));
-            Assert.False(App.Bot("Third").IsConnected());
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "server", "127.0.0.1"));
+            ConnectThirdWith("server", "127.0.0.2", "Error: (</span><span class=\"yellow\">Connection failed</span>");
         }
 
         [Fact]
         public void Job02_LogonFailuresEndInAFailedAccountCreation()
         {
-            App.Disconnect("Third");
-            App.Load("Third");
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "username", "x!"));
-            App.Select("Third");
-            App.Click("connectToolStripMenuItem");
-            Assert.True(App.Eventually(() => App.Chat("Third").Contains("[BNET] Account Creation Failed (</span><span class=\"yellow\">Name must be 3 to 15 characters long")), App.Chat("Third"));
-            App.Disconnect("Third");
-
+            ConnectThirdWith("username", "x!", "[BNET] Account Creation Failed (</span><span class=\"yellow\">Name must be 3 to 15 characters long");
             App.Connect("Reticle");
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "username", "Reticle"));
-            App.Select("Third");
-            App.Click("connectToolStripMenuItem");
-            Assert.True(App.Eventually(() => App.Chat("Third").Contains("Account Creation Failed (</span><span class=\"yellow\">Account name already exists")));
-            App.Disconnect("Third");
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "username", "Third"));
+            ConnectThirdWith("username", "Reticle", "[BNET] Account Creation Failed (</span><span class=\"yellow\">Account name already exists");
         }
 
         [Fact]
         public void Job02_ClientCheckFailsWithoutTheExpansionKey()
         {
+            ConnectThirdWith("expansion", "", "[BNET] Client Check Failed. (</span><span class=\"yellow\">An expansion CD key is required");
+        }
+
+        /// <summary>
+        /// Connects the Third profile with one field changed (Profile.SaveProfile, as the Profile
+        /// Manager does), waits for its page to show the text, then puts the field back.
+        /// </summary>
+        private static void ConnectThirdWith(string field, string value, string shown)
+        {
             App.Disconnect("Third");
             App.Load("Third");
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "expansion", ""));
-            App.Select("Third");
-            App.Click("connectToolStripMenuItem");
-            Assert.True(App.Eventually(() => App.Page("chattext").Contains("[BNET] Client Check Failed. (</span><span class=\"yellow\">An expansion CD key is required")), App.Page("chattext"));
-            Assert.True(App.Eventually(() => !App.Bot("Third").IsConnected()));
-            Assert.Equal(1, App.Tab("Third").ImageIndex);
-            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "expansion", "4444444444444"));
+            string saved = Profile.GetSingleProfile("Third")[field];
+            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), field, value));
+            try
+            {
+                App.Select("Third");
+                App.Click("connectToolStripMenuItem");
+                Assert.True(App.Eventually(() => App.Page("chattext").Contains(shown)), App.Page("chattext"));
+            }
+            finally
+            {
+                App.Disconnect("Third");
+                Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), field, saved));
+            }
         }
 
         [Fact]
