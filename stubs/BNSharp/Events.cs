@@ -20,8 +20,6 @@ namespace BNSharp
 
     public class AccountCreationEventArgs : EventArgs
     {
-        public AccountCreationEventArgs(string accountName) { AccountName = accountName; }
-        public string AccountName { get; private set; }
     }
 
     public class AccountCreationFailedEventArgs : EventArgs
@@ -48,8 +46,6 @@ namespace BNSharp
 
     public class EnteredChatEventArgs : EventArgs
     {
-        public EnteredChatEventArgs(string uniqueUsername) { UniqueUsername = uniqueUsername; }
-        public string UniqueUsername { get; private set; }
     }
 
     public class ErrorEventArgs : EventArgs
@@ -74,8 +70,6 @@ namespace BNSharp
 
     public class LoginFailedEventArgs : EventArgs
     {
-        public LoginFailedEventArgs(string reason) { Reason = reason; }
-        public string Reason { get; private set; }
     }
 
     public class ChatMessageEventArgs : EventArgs

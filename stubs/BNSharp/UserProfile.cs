@@ -7,17 +7,15 @@ namespace BNSharp.BattleNet
 {
     public sealed class UserProfileKey
     {
-        public static readonly UserProfileKey Sex = new UserProfileKey("profile\\sex");
-        public static readonly UserProfileKey Location = new UserProfileKey("profile\\location");
-        public static readonly UserProfileKey Description = new UserProfileKey("profile\\description");
-        public static readonly UserProfileKey AccountCreated = new UserProfileKey("System\\Account Created");
-        public static readonly UserProfileKey LastLogon = new UserProfileKey("System\\Last Logon");
-        public static readonly UserProfileKey LastLogoff = new UserProfileKey("System\\Last Logoff");
-        public static readonly UserProfileKey TotalTimeLogged = new UserProfileKey("System\\Time Logged");
+        public static readonly UserProfileKey Sex = new UserProfileKey();
+        public static readonly UserProfileKey Location = new UserProfileKey();
+        public static readonly UserProfileKey Description = new UserProfileKey();
+        public static readonly UserProfileKey AccountCreated = new UserProfileKey();
+        public static readonly UserProfileKey LastLogon = new UserProfileKey();
+        public static readonly UserProfileKey LastLogoff = new UserProfileKey();
+        public static readonly UserProfileKey TotalTimeLogged = new UserProfileKey();
 
-        private UserProfileKey(string key) { Key = key; }
-
-        public string Key { get; private set; }
+        private UserProfileKey() { }
     }
 
     public class UserProfileRequest : IEnumerable<UserProfileKey>

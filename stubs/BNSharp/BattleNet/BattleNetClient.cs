@@ -165,17 +165,17 @@ namespace BNSharp.BattleNet
                     Send("ENTERCHAT");
                     break;
                 case "LOGONFAIL":
-                    Raise("LoginFailed", () => LoginFailed?.Invoke(this, new LoginFailedEventArgs(f[1])));
+                    Raise("LoginFailed", () => LoginFailed?.Invoke(this, new LoginFailedEventArgs()));
                     break;
                 case "CREATEOK":
-                    Raise("AccountCreated", () => AccountCreated?.Invoke(this, new AccountCreationEventArgs(settings.Username)));
+                    Raise("AccountCreated", () => AccountCreated?.Invoke(this, new AccountCreationEventArgs()));
                     Send("LOGON", settings.Username, settings.Password);
                     break;
                 case "CREATEFAIL":
                     Raise("AccountCreationFailed", () => AccountCreationFailed?.Invoke(this, new AccountCreationFailedEventArgs(f[1])));
                     break;
                 case "ENTER":
-                    Raise("EnteredChat", () => EnteredChat?.Invoke(this, new EnteredChatEventArgs(f[1])));
+                    Raise("EnteredChat", () => EnteredChat?.Invoke(this, new EnteredChatEventArgs()));
                     break;
                 case "CHANNEL":
                     Raise("JoinedChannel", () => JoinedChannel?.Invoke(this, new ServerChatEventArgs(f[1])));
