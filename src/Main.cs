@@ -20,6 +20,10 @@ namespace Reticle
         #region OnStart
         private void Window_Load(object sender, EventArgs e)
         {
+            if (tabParentKey != null) // Mono raises Load again when ShowInTaskbar recreates the window's handle
+            {
+                return;
+            }
             Thread NewsAndVersion = new Thread(new ThreadStart(fetchNewsAndVersion));
             populateMenuProfiles("file");
             Profile DefaultProfile = new Profile();

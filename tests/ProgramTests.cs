@@ -424,12 +424,18 @@ namespace Reticle.Tests
         public void Job14_MinimizeToTheTrayRestoreAndExit()
         {
             NotifyIcon tray = (NotifyIcon)App.Member(Program.Window, "TrayIcon");
+            int tabs = App.Ui(() => Program.Window.tabControl.TabCount);
+            int bots = Manager.Bots.Count;
             App.Ui(() => Program.Window.WindowState = FormWindowState.Minimized);
             Assert.True(App.Eventually(() => tray.Visible && !App.Ui(() => Program.Window.Visible)));
             App.Ui(() => App.Call(Program.Window, "TrayIcon_MouseClick", tray, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
             Assert.True(App.Ui(() => Program.Window.Visible));
             Assert.Equal(FormWindowState.Normal, App.Ui(() => Program.Window.WindowState));
             Assert.False(tray.Visible);
+            Assert.Equal(tabs, App.Ui(() => Program.Window.tabControl.TabCount));
+            Assert.Equal(bots, Manager.Bots.Count);
+            Control browser = App.Ui(() => Program.Window.tabControl.TabPages[Program.Window.tabParentKey].Controls[0]);
+            Assert.True(App.Eventually(() => App.Ui(() => browser.Controls[0].Height == browser.ClientSize.Height)), "the page's view is " + App.Ui(() => browser.Controls[0].Height) + " of " + App.Ui(() => browser.ClientSize.Height) + " pixels high");
 
             App.Click("exitToolStripMenuItem");
             Assert.True(App.Eventually(() => Program.Window.IsDisposed));

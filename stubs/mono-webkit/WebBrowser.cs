@@ -33,6 +33,9 @@ namespace Mono.WebKit
             view.ForeColor = System.Drawing.Color.White;
             view.Dock = DockStyle.Fill;
             host.Controls.Add(view);
+            // Mono shrinks a docked multiline TextBox to one line each time it recreates its
+            // handle (as ShowInTaskbar does to the whole window): lay the page out again after.
+            view.HandleCreated += delegate { view.BeginInvoke((MethodInvoker)host.PerformLayout); };
             return true;
         }
 
