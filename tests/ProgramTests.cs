@@ -184,14 +184,30 @@ namespace Reticle.Tests
         [Fact]
         public void Job04_TheOperatorsPlacePassesOnWhenTheOperatorLeaves()
         {
-            App.Rejoin("Reticle", "Second");
-            Assert.True(App.Eventually(() => App.Bot("Second").OpHTML.Count == 1 && App.Bot("Second").UserHTML.Count == 1));
-            App.Send("Reticle", "/j Other");
-            Assert.True(App.Eventually(() => App.Bot("Second").OpHTML.Count == 1 && App.Bot("Second").UserHTML.Count == 0));
-            Assert.Contains("<tr id=\"user-second\"><td width=\"2%\"><img src=\"..\\css\\images\\icons\\oper.bmp\" />", App.Bot("Second").OpHTML[0]);
-            App.Select("Second");
-            Assert.Contains("user-second", App.Page("operator"));
-            App.Disconnect("Second");
+            // Brood War users in a Brood War bot are listed with the Starcraft icon set.
+            App.Load("Second");
+            foreach (string profile in new string[] { "Reticle", "Second" })
+            {
+                Profile.SaveProfile(profile, WithValue(Profile.GetSingleProfile(profile), "product", "SEXP"));
+            }
+            try
+            {
+                App.Rejoin("Reticle", "Second");
+                Assert.True(App.Eventually(() => App.Bot("Second").OpHTML.Count == 1 && App.Bot("Second").UserHTML.Count == 1));
+                App.Send("Reticle", "/j Other");
+                Assert.True(App.Eventually(() => App.Bot("Second").OpHTML.Count == 1 && App.Bot("Second").UserHTML.Count == 0));
+                Assert.Contains("<tr id=\"user-second\"><td width=\"2%\"><img src=\"..\\css\\images\\icons\\oper.bmp\" />", App.Bot("Second").OpHTML[0]);
+                App.Select("Second");
+                Assert.Equal(1, App.Count(App.Page("operator") + App.Page("user"), "id=\"user-second\""));
+            }
+            finally
+            {
+                App.Disconnect("Second");
+                foreach (string profile in new string[] { "Reticle", "Second" })
+                {
+                    Profile.SaveProfile(profile, WithValue(Profile.GetSingleProfile(profile), "product", "STAR"));
+                }
+            }
         }
 
         [Fact]
