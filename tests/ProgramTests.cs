@@ -185,7 +185,6 @@ namespace Reticle.Tests
         public void Job04_TheOperatorsPlacePassesOnWhenTheOperatorLeaves()
         {
             // Brood War users in a Brood War bot are listed with the Starcraft icon set.
-            App.Load("Second");
             foreach (string profile in new string[] { "Reticle", "Second" })
             {
                 Profile.SaveProfile(profile, WithValue(Profile.GetSingleProfile(profile), "product", "SEXP"));
