@@ -105,6 +105,7 @@ namespace Reticle
                     case "x": result += "x"; break;
                     case "y": result += "y"; break;
                     case "z": result += "z"; break;
+                    case "0": case "1": case "2": case "3": case "4": case "5": case "6": case "7": case "8": case "9": result += "-" + i; break; // a digit keeps its value behind a "-", which no other character gives
                     case "~": result += "1"; break;
                     case "`": result += "2"; break;
                     case "!": result += "3"; break;
@@ -247,9 +248,10 @@ namespace Reticle
             return result;
         }
 
+        private static Random random = new Random(); // one generator: new ones made in quick succession share a seed
+
         public static int RandomNumber(int min, int max) // Generates a random number between minimum and maximum.
         {
-            Random random = new Random();
             return random.Next(min, max);
         }
 

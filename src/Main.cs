@@ -99,6 +99,10 @@ namespace Reticle
         // Calls a JavaScript function specified, given a string for the object reference and then parameters
         public void InvokeScript(string botKey, string name, params object[] args)
         {
+            if (botKey != tabParentKey) // the page moved to another tab after the caller checked; switching back rebuilds it
+            {
+                return;
+            }
             if (tabControl.TabPages[botKey].Controls[0].InvokeRequired)
             {
                 tabControl.TabPages[botKey].Controls[0].Invoke((MethodInvoker)delegate
@@ -284,7 +288,10 @@ namespace Reticle
                     {
                         bot.OpHTML.Clear();
                         bot.UserHTML.Clear();
-                        browser.Document.InvokeScript("clearChannel");
+                        if (botKey == tabParentKey) // the page shows this bot's channel
+                        {
+                            browser.Document.InvokeScript("clearChannel");
+                        }
                     }
                 }
             }
@@ -304,7 +311,7 @@ namespace Reticle
                 WebBrowser browser = (WebBrowser)tabControl.TabPages[tabParentKey].Controls[0];
                 foreach (Bot bot in Manager.Bots)
                 {
-                    if (bot.BotKey == botKey)
+                    if (bot.BotKey == botKey && botKey == tabParentKey)
                     {
                         browser.Document.GetElementById("channelname").InnerHtml = "<span class=\"yellow\">" + System.Net.WebUtility.HtmlEncode(channel) + "&nbsp;&nbsp;</span><span class=\"white\">(</span><span class=\"gray\">" + users + "</span><span class=\"white\">)</span>";
                     }
@@ -314,6 +321,11 @@ namespace Reticle
 
         public void AddChat(string botKey, string chat) // Attach the HTML to the end of the foreach to add it in the correct order (FIFO)
         {
+            if (tabControl.InvokeRequired) // the news thread and the bots' threads add here while a tab switch reads the lists
+            {
+                tabControl.Invoke((MethodInvoker)delegate { AddChat(botKey, chat); });
+                return;
+            }
             // Pass the formatted chat in the the WebBrowser instead of NavigateToString in BotCore
             foreach (Bot bot in Manager.Bots)
             {
@@ -433,11 +445,11 @@ namespace Reticle
                     {
                         foreach (Bot bot in Manager.Bots)
                         {
-                            if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex != 0)
+                            if (tabControl.SelectedTab.Name == bot.BotKey && bot.BotKey == item.Name && tabControl.SelectedIndex != 0)
                             {
                                 tabControl.SelectedIndex = 0;
                             }
-                            else if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == 0)
+                            else if (tabControl.SelectedTab.Name == bot.BotKey && bot.BotKey == item.Name && tabControl.SelectedIndex == 0)
                             {
                                 tabControl.SelectedIndex = 1;
                             }
@@ -488,11 +500,11 @@ namespace Reticle
                 {
                     foreach (Bot bot in Manager.Bots)
                     {
-                        if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex != 0)
+                        if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(location) && tabControl.SelectedIndex != 0)
                         {
                             tabControl.SelectedIndex = 0;
                         }
-                        else if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == 0)
+                        else if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(location) && tabControl.SelectedIndex == 0)
                         {
                             tabControl.SelectedIndex = 1;
                         }
@@ -503,7 +515,7 @@ namespace Reticle
                             {
                                 bot.Disconnect();
                                 Profile.UnloadProfile(bot.BotKey);
-                                break;
+                                return; // the tabs after it have moved, so another could now hold the click
                             }
                         }
                     }

@@ -333,11 +333,10 @@ namespace Reticle
                 }
             }
 
-            // Prunes every element whose subtree holds no non-empty text. This drops the Profile
-            // emptied by RemoveAll above, and also any profile whose fields are all empty strings,
-            // and any empty field element inside a kept profile, which later Element(...).Value
-            // reads would then fail on.
-            xml.Descendants().Where(d => !d.DescendantNodes().OfType<XText>().Any(t => t.Value != "")).Remove();
+            // Prunes every Profile whose subtree holds no non-empty text: the one emptied by
+            // RemoveAll above, and any profile whose fields are all empty strings. The empty fields
+            // of a kept profile stay.
+            xml.Descendants("Profile").Where(d => !d.DescendantNodes().OfType<XText>().Any(t => t.Value != "")).Remove();
             xml.Save(Application.StartupPath + "\\files\\config.xml");
         }
 

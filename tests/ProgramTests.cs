@@ -245,6 +245,35 @@ namespace Reticle.Tests
         }
 
         [Fact]
+        public void Job06_TheShownUserListStaysWhenABackgroundBotMoves()
+        {
+            // Second and Third log on as users whose names differ only in a digit.
+            App.Disconnect("Third");
+            App.Disconnect("Second");
+            Profile.SaveProfile("Second", WithValue(Profile.GetSingleProfile("Second"), "username", "Second1"));
+            Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "username", "Second2"));
+            try
+            {
+                App.Connect("Second");
+                App.Send("Second", "/j Elsewhere");
+                Assert.True(App.Eventually(() => App.Chat("Second").Contains("color-joined-channel-name\">Elsewhere")));
+                App.Connect("Third");
+                App.Select("Second");
+                Assert.True(App.Eventually(() => App.Page("user").Contains(">Second2<")));
+                App.Bot("Third").SendMessage("/j Other");
+                Assert.True(App.Eventually(() => !App.Page("user").Contains(">Second2<")), App.Page("user"));
+                Assert.Contains(">Second1<", App.Page("operator"));
+            }
+            finally
+            {
+                App.Disconnect("Third");
+                App.Disconnect("Second");
+                Profile.SaveProfile("Second", WithValue(Profile.GetSingleProfile("Second"), "username", "Second"));
+                Profile.SaveProfile("Third", WithValue(Profile.GetSingleProfile("Third"), "username", "Third"));
+            }
+        }
+
+        [Fact]
         public void Job07_JoinLeaveNotificationsAreKeptPerProfile()
         {
             App.Load("Third");
@@ -272,9 +301,12 @@ namespace Reticle.Tests
         {
             App.Disconnect("Second");
             App.Load("Second");
-            App.Unload("Second");
-            Assert.Null(App.Tab("Second"));
-            Assert.Null(App.Bot("Second"));
+            // Unloading another tab keeps the shown one; unloading the shown one moves the page to the first.
+            App.Load("Third");
+            App.Select("Second");
+            App.Unload("Third");
+            Assert.Equal("Second", App.Ui(() => Program.Window.tabControl.SelectedTab.Name));
+            Assert.Null(App.Bot("Third"));
             ToolStripMenuItem menu = App.Ui(() => (ToolStripMenuItem)App.Member(Program.Window, "loadProfile"));
 
             App.Load("Third");
@@ -287,6 +319,11 @@ namespace Reticle.Tests
             });
             Assert.True(App.Eventually(() => App.Tab("Third") == null));
             Assert.Null(App.Bot("Third"));
+            Assert.Equal("Second", App.Ui(() => Program.Window.tabControl.SelectedTab.Name));
+
+            App.Unload("Second");
+            Assert.Null(App.Bot("Second"));
+            Assert.Equal("Reticle", Program.Window.tabParentKey);
 
             Program.Window.BeginInvoke((MethodInvoker)delegate { menu.DropDownItems["Reticle"].PerformClick(); });
             Assert.Equal("You cannot remove all profiles.", App.CloseMessageBoxes(1)[0]);
@@ -323,8 +360,14 @@ namespace Reticle.Tests
             Assert.Equal("Fourth", App.Ui(() => list.SelectedItem));
             Assert.NotNull(App.Ui(() => ((ToolStripMenuItem)App.Member(Program.Window, "loadProfile")).DropDownItems["Fourth"]));
 
+            // A new profile's empty fields are kept when another profile is removed.
+            App.Ui(() => ((Button)App.Member(setup, "btnAdd")).PerformClick());
+            App.Ui(() => list.SelectedItem = "Fourth");
             App.Ui(() => ((Button)App.Member(setup, "btnRemove")).PerformClick());
             Assert.DoesNotContain(XDocument.Load(App.ConfigPath).Descendants("id"), id => id.Value == "Fourth");
+            Assert.Equal("", ConfigProfile("New Profile").Element("username").Value);
+            App.Ui(() => list.SelectedItem = "New Profile");
+            App.Ui(() => ((Button)App.Member(setup, "btnRemove")).PerformClick());
             Assert.Equal(3, App.Ui(() => list.Items.Count));
             App.Ui(() => ((Button)App.Member(setup, "btnClose")).PerformClick());
             Assert.True(setup.IsDisposed);
