@@ -281,17 +281,13 @@ namespace Reticle
             }
             else
             {
-                WebBrowser browser = (WebBrowser)tabControl.TabPages[tabParentKey].Controls[0];
                 foreach (Bot bot in Manager.Bots)
                 {
                     if (bot.BotKey == botKey)
                     {
                         bot.OpHTML.Clear();
                         bot.UserHTML.Clear();
-                        if (botKey == tabParentKey) // the page shows this bot's channel
-                        {
-                            browser.Document.InvokeScript("clearChannel");
-                        }
+                        InvokeScript(botKey, "clearChannel");
                     }
                 }
             }

@@ -261,7 +261,7 @@ namespace Reticle.Tests
                 App.Select("Second");
                 Assert.True(App.Eventually(() => App.Page("user").Contains(">Second2<")));
                 App.Bot("Third").SendMessage("/j Other");
-                Assert.True(App.Eventually(() => !App.Page("user").Contains(">Second2<")), App.Page("user"));
+                Assert.True(App.Eventually(() => App.Chat("Third").Contains("color-joined-channel-name\">Other") && !App.Page("user").Contains(">Second2<")), App.Page("user"));
                 Assert.Contains(">Second1<", App.Page("operator"));
             }
             finally
