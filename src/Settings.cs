@@ -103,7 +103,7 @@ namespace Reticle {
                         case "D2XP": return Manager.CheckHashes("D2XP", "GameFile2");
                         default: return "";
                     }
-                } catch (Exception ex) {
+                } catch (Exception) {
                     return Application.StartupPath;
                 }
             }
@@ -127,7 +127,7 @@ namespace Reticle {
                         case "D2XP": return Manager.CheckHashes("D2XP", "GameFile3");
                         default: return "";
                     }
-                } catch (Exception ex) {
+                } catch (Exception) {
                     return Application.StartupPath;
                 }
             }
@@ -157,7 +157,7 @@ namespace Reticle {
                         case "D2XP": return Manager.CheckHashes("D2XP", "ImageFile");
                         default: return "";
                     }
-                } catch (Exception ex) {
+                } catch (Exception) {
                     return Application.StartupPath;
                 }
             }
