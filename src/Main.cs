@@ -27,7 +27,7 @@ namespace Reticle
             Thread NewsAndVersion = new Thread(new ThreadStart(fetchNewsAndVersion));
             populateMenuProfiles("file");
             Profile DefaultProfile = new Profile();
-            DefaultProfile.CreateProfile(); //Creates default profile from SQLite else does nothing
+            DefaultProfile.CreateProfile(); //Creates a tab for each profile in config.xml set to load
             BotSettings = Manager.LoadSettings(); // Load default settings for start up //
             tabParentKey = tabControl.SelectedTab.Name; // Load the default tab Key
             SetJoinLeave(tabParentKey);
@@ -36,7 +36,6 @@ namespace Reticle
 
         public void AddTab(TabPage tabPage)
         {
-            //1. The variable is passed from CreateBot
             tabControl.TabPages.Add(tabPage);
         }
 
