@@ -59,30 +59,28 @@ namespace Reticle
         /// <summary>Check returns a stored setting for a bot.</summary>
         public string checkSetting(string setting) // Chat Event, URL Event, Star Emote
         {
-            //Cache... That's overkill, but I'm doing this as an example for myself
-            Dictionary<string, string> cachedViewState = this.BotSettings;
             switch (setting)
             {
                 case "chatevent":
-                    return cachedViewState["chatevent"];
+                    return this.BotSettings["chatevent"];
                 case "urllinks":
-                    return cachedViewState["urllinks"];
+                    return this.BotSettings["urllinks"];
                 case "imagebot":
-                    return cachedViewState["imagebot"];
+                    return this.BotSettings["imagebot"];
                 case "youtubebot":
-                    return cachedViewState["youtubebot"];
+                    return this.BotSettings["youtubebot"];
                 case "youtubeembed":
-                    return cachedViewState["youtubeembed"];
+                    return this.BotSettings["youtubeembed"];
                 case "imageembed":
-                    return cachedViewState["imageembed"];
+                    return this.BotSettings["imageembed"];
                 case "star-verbyte":
-                    return cachedViewState["star-verbyte"];
+                    return this.BotSettings["star-verbyte"];
                 case "w2bn-verbyte":
-                    return cachedViewState["w2bn-verbyte"];
+                    return this.BotSettings["w2bn-verbyte"];
                 case "d2dv-verbyte":
-                    return cachedViewState["d2dv-verbyte"];
+                    return this.BotSettings["d2dv-verbyte"];
                 case "war3-verbyte":
-                    return cachedViewState["war3-verbyte"];
+                    return this.BotSettings["war3-verbyte"];
                 default:
                     return null;
             }
