@@ -469,7 +469,7 @@ namespace Reticle
         #endregion
 
         #region Right Click for Profile tab on the Form
-        public Point location { get; private set; }
+        public Point rightClickLocation { get; private set; }
         private void tabControl_MouseClick(object sender, MouseEventArgs e) // Right Click a tab and bring up context menu strip
         {
             if (e.Button == MouseButtons.Right)
@@ -478,7 +478,7 @@ namespace Reticle
                 {
                     if (tabControl.GetTabRect(i).Contains(e.Location))
                     {
-                        location = e.Location;
+                        rightClickLocation = e.Location;
                         contextMenuStrip1.Show(tabControl, e.Location);
                     }
                 }
@@ -493,16 +493,15 @@ namespace Reticle
                 {
                     foreach (Bot bot in Manager.Bots)
                     {
-                        if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(location) && tabControl.SelectedIndex != 0)
+                        if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(rightClickLocation) && tabControl.SelectedIndex != 0)
                         {
                             tabControl.SelectedIndex = 0;
                         }
-                        else if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(location) && tabControl.SelectedIndex == 0)
+                        else if (tabControl.SelectedTab.Name == bot.BotKey && tabControl.SelectedIndex == i && tabControl.GetTabRect(i).Contains(rightClickLocation) && tabControl.SelectedIndex == 0)
                         {
                             tabControl.SelectedIndex = 1;
                         }
-                        System.Drawing.Rectangle goober = tabControl.GetTabRect(i);
-                        if (goober.Contains(location))
+                        if (tabControl.GetTabRect(i).Contains(rightClickLocation))
                         {
                             if (bot.BotKey == tabControl.TabPages[i].Name)
                             {
