@@ -238,15 +238,15 @@ namespace Reticle
                    if (bot.IsConnected())
                     {
                         HtmlElement channel = browser.Document.GetElementById("channelname");
-                        channel.InnerHtml = "<span class=\"yellow\">" + System.Net.WebUtility.HtmlEncode(Convert.ToString(bot.CurrentChannel)) + "&nbsp;&nbsp;</span><span class=\"white\">(</span><span class=\"gray\">" + bot.ChannelUsers + "</span><span class=\"white\">)</span>";
+                        channel.InnerHtml = "<span class=\"yellow\">" + System.Net.WebUtility.HtmlEncode(bot.CurrentChannel) + "&nbsp;&nbsp;</span><span class=\"white\">(</span><span class=\"gray\">" + bot.ChannelUsers + "</span><span class=\"white\">)</span>";
                     }
                     else
                     {
                         browser.Document.GetElementById("channelname").InnerHtml = "";
                     }
                     browser.Document.GetElementById("chattext").InnerHtml = chatInnerHtml;
-                    HtmlElement channel2 = browser.Document.GetElementById("channel");
-                    channel2.InnerHtml = "<table id=\"chantable\" cellspacing=\"0\" cellpadding=\"0\"><tbody id=\"operator\">" + opInnerHtml + "</tbody><tbody id=\"user\">" + userInnerHtml + "</tbody></table>";
+                    HtmlElement channelList = browser.Document.GetElementById("channel");
+                    channelList.InnerHtml = "<table id=\"chantable\" cellspacing=\"0\" cellpadding=\"0\"><tbody id=\"operator\">" + opInnerHtml + "</tbody><tbody id=\"user\">" + userInnerHtml + "</tbody></table>";
                     if (bot.IsConnected())
                     {
                         TabIcon(0, tabControl.SelectedTab.Name);
@@ -397,7 +397,7 @@ namespace Reticle
 
         private void txtSend_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 e.Handled = true;
             }
