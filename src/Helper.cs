@@ -10,8 +10,7 @@ namespace Reticle
         public static string TimeStamp(string format = "h:mm:ss tt")
         {
             var now = System.DateTime.Now;
-            string tstamp = "[" + now.ToString(format) + "]";
-            return tstamp;
+            return "[" + now.ToString(format) + "]";
         }
 
         public static string ConvertHTML(string html) // Make links safe HTML.
@@ -138,36 +137,36 @@ namespace Reticle
 
         public static string ConvertUrlsToLinks(string msg)
         {
-            string[] subs = msg.Split(' ');
+            string[] words = msg.Split(' ');
 
-            foreach (string i in subs)
+            foreach (string word in words)
             {
                 if (Program.Window.checkSetting("youtubebot") == "1")
                 {
-                    Match ytb = Regex.Match(i, @"^[^v]+v=([a-zA-Z0-9_\-]{11}).*", RegexOptions.IgnoreCase);
-                    if (ytb.Success)
-                        return msg.Replace(i, "<a class=\"youtube\" href=\"http://www.youtube.com/v/" + ytb.Groups[1].Value + "&hl=en&fs=1\">" + i + "</a>");
+                    Match video = Regex.Match(word, @"^[^v]+v=([a-zA-Z0-9_\-]{11}).*", RegexOptions.IgnoreCase);
+                    if (video.Success)
+                        return msg.Replace(word, "<a class=\"youtube\" href=\"http://www.youtube.com/v/" + video.Groups[1].Value + "&hl=en&fs=1\">" + word + "</a>");
                 }
 
                 if (Program.Window.checkSetting("imagebot") == "1") // Image URL Link Highlighting
                 {
-                    Match image = Regex.Match(i, @"^(http\:\/\/[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(?:\/[^\s""<>]*)?(?:[a-zA-Z0-9_])+\.(?:jpg|jpeg|gif|png))$", RegexOptions.IgnoreCase);
+                    Match image = Regex.Match(word, @"^(http\:\/\/[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(?:\/[^\s""<>]*)?(?:[a-zA-Z0-9_])+\.(?:jpg|jpeg|gif|png))$", RegexOptions.IgnoreCase);
                     if (image.Success)
-                        return msg.Replace(i, "<a class=\"image\" href=\"" + image.Groups[1].Value + "\">" + image.Groups[1].Value + "</a>");
+                        return msg.Replace(word, "<a class=\"image\" href=\"" + image.Groups[1].Value + "\">" + image.Groups[1].Value + "</a>");
                 }
 
                 if (Program.Window.checkSetting("youtubeembed") == "1") // Youtube Video Embedder
                 {
-                    Match ytb1 = Regex.Match(i, @"^[^v]+v=([a-zA-Z0-9_\-]{11}).*", RegexOptions.IgnoreCase);
-                    if (ytb1.Success)
-                        return msg.Replace(i, "<div align=\"center\"><iframe title=\"YouTube video player\" width=\"460\" height=\"249\" src=\"http://www.youtube.com/embed/" + ytb1.Groups[1].Value + "\" frameborder=\"0\" allowfullscreen></iframe></div>");
+                    Match video = Regex.Match(word, @"^[^v]+v=([a-zA-Z0-9_\-]{11}).*", RegexOptions.IgnoreCase);
+                    if (video.Success)
+                        return msg.Replace(word, "<div align=\"center\"><iframe title=\"YouTube video player\" width=\"460\" height=\"249\" src=\"http://www.youtube.com/embed/" + video.Groups[1].Value + "\" frameborder=\"0\" allowfullscreen></iframe></div>");
                 }
 
                 if (Program.Window.checkSetting("imageembed") == "1") // Image Embedder
                 {
-                    Match image1 = Regex.Match(i, @"^(http\:\/\/[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(?:\/[^\s""<>]*)?(?:[a-zA-Z0-9_])+\.(?:jpg|jpeg|gif|png))$", RegexOptions.IgnoreCase);
-                    if (image1.Success)
-                        return msg.Replace(i, "<div align=\"center\"><img class=\"resize\" src=\"" + image1.Groups[1].Value + "\" alt=\"Click to Resize\" title=\"Click to Resize\" /></div>");
+                    Match image = Regex.Match(word, @"^(http\:\/\/[a-zA-Z0-9\-\.]+\.[a-zA-Z]{2,3}(?:\/[^\s""<>]*)?(?:[a-zA-Z0-9_])+\.(?:jpg|jpeg|gif|png))$", RegexOptions.IgnoreCase);
+                    if (image.Success)
+                        return msg.Replace(word, "<div align=\"center\"><img class=\"resize\" src=\"" + image.Groups[1].Value + "\" alt=\"Click to Resize\" title=\"Click to Resize\" /></div>");
                 }
             }
 
@@ -232,10 +231,9 @@ namespace Reticle
         public static bool IsUppercase(string str)
         {
             bool result;
-            string regex = "[a-z]";
             try
             {
-                Regex r = new Regex(regex);
+                Regex r = new Regex("[a-z]");
                 if (r.IsMatch(str))
                     result = false;
                 else
