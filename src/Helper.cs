@@ -74,9 +74,9 @@ namespace Reticle
         {
             string result = "";
 
-            foreach (char i in username)
+            foreach (char c in username)
             {
-                switch (i.ToString().ToLower())
+                switch (c.ToString().ToLower())
                 {
                     case "a": result += "a"; break;
                     case "b": result += "b"; break;
@@ -104,7 +104,7 @@ namespace Reticle
                     case "x": result += "x"; break;
                     case "y": result += "y"; break;
                     case "z": result += "z"; break;
-                    case "0": case "1": case "2": case "3": case "4": case "5": case "6": case "7": case "8": case "9": result += "-" + i; break; // a digit keeps its value behind a "-", which no other character gives
+                    case "0": case "1": case "2": case "3": case "4": case "5": case "6": case "7": case "8": case "9": result += "-" + c; break; // a digit keeps its value behind a "-", which no other character gives
                     case "~": result += "1"; break;
                     case "`": result += "2"; break;
                     case "!": result += "3"; break;
