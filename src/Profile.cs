@@ -54,7 +54,7 @@ namespace Reticle
                     }
                     // The CD key owner is always set to the account username; the file has no
                     // separate owner field.
-                    settings.CdKeyOwner = file.Element("username").Value; ;
+                    settings.CdKeyOwner = file.Element("username").Value;
                     settings.Client = file.Element("product").Value;
                     settings.HomeChannel = file.Element("homechannel").Value;
                     settings.Password = file.Element("password").Value;
@@ -302,16 +302,16 @@ namespace Reticle
         public static void RemoveProfile(string id)
         {
             XDocument xml = XDocument.Load(Application.StartupPath + "\\files\\config.xml");
-            int pagesRemaining = 0;
+            int profilesRemaining = 0;
             bool canRemove = true;
 
             foreach (XElement element in xml.Descendants("Profile"))
             {
-                pagesRemaining++;
+                profilesRemaining++;
             }
 
             // The last remaining profile is kept so the file always holds at least one Profile.
-            if(pagesRemaining <= 1)
+            if(profilesRemaining <= 1)
             {
                 canRemove = false;
             }
@@ -346,20 +346,20 @@ namespace Reticle
         /// </summary>
         public static void UnloadProfile(string botKey)
         {
-            Bot stored = null;
-            bool save = false;
+            Bot unloaded = null;
+            bool found = false;
             foreach (Bot bot in Manager.Bots)
             {
                 if (bot.BotKey == botKey)
                 {
-                    stored = bot;
-                    save = true;
+                    unloaded = bot;
+                    found = true;
                     break;
                 }
             }
-            if (save)
+            if (found)
             {
-                Manager.Bots.Remove(stored);
+                Manager.Bots.Remove(unloaded);
             }
             Program.Window.RemoveTab(botKey);
         }
