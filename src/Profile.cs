@@ -220,9 +220,9 @@ namespace Reticle
             return profile;
         }
 
-        public static void SaveProfile(string id, Dictionary<string, string> d)
+        public static void SaveProfile(string id, Dictionary<string, string> profile)
         {
-            Settings s = new Settings();
+            Settings settings = new Settings();
             XDocument xml = XDocument.Load(Application.StartupPath + "\\files\\config.xml");
             foreach (XElement file in xml.Descendants("Profile"))
             {
@@ -230,43 +230,43 @@ namespace Reticle
                 {
                     // The id can be renamed here, but the loop below still matches running bots by
                     // the old id, so a running bot keeps its old key.
-                    file.Element("id").Value = d["id"];
-                    file.Element("username").Value = d["username"];
-                    file.Element("password").Value = d["password"];
-                    file.Element("cdkey").Value = d["cdkey"];
-                    if (d["expansion"] == "")
+                    file.Element("id").Value = profile["id"];
+                    file.Element("username").Value = profile["username"];
+                    file.Element("password").Value = profile["password"];
+                    file.Element("cdkey").Value = profile["cdkey"];
+                    if (profile["expansion"] == "")
                     {
                         file.Element("expansion").Value = "null";
                     }
                     else
                     {
-                        file.Element("expansion").Value = d["expansion"];
+                        file.Element("expansion").Value = profile["expansion"];
                     }
-                    file.Element("product").Value = d["product"];
-                    file.Element("server").Value = d["server"];
-                    file.Element("homechannel").Value = d["homechannel"];
-                    file.Element("load").Value = d["load"];
-                    file.Element("order").Value = d["order"];
+                    file.Element("product").Value = profile["product"];
+                    file.Element("server").Value = profile["server"];
+                    file.Element("homechannel").Value = profile["homechannel"];
+                    file.Element("load").Value = profile["load"];
+                    file.Element("order").Value = profile["order"];
                     
                     foreach (Bot bot in Manager.Bots)
                     {
                         if (id == bot.BotKey)
                         {
-                            s.Username = d["username"];
-                            s.Password = d["password"];
-                            s.CdKey1 = d["cdkey"];
+                            settings.Username = profile["username"];
+                            settings.Password = profile["password"];
+                            settings.CdKey1 = profile["cdkey"];
                             // An empty expansion leaves CdKey2 unset on the new settings rather
                             // than setting it to an empty key.
-                            if (d["expansion"] != "")
+                            if (profile["expansion"] != "")
                             {
-                                s.CdKey2 = d["expansion"];
+                                settings.CdKey2 = profile["expansion"];
                             }
-                            s.Client = d["product"];
-                            s.HomeChannel = d["homechannel"];
-                            s.Server = d["server"];
+                            settings.Client = profile["product"];
+                            settings.HomeChannel = profile["homechannel"];
+                            settings.Server = profile["server"];
                             // Running bots receive the new settings right away; the load and order
                             // values only take effect on the next start.
-                            bot.ReloadSettings(s);
+                            bot.ReloadSettings(settings);
                         }
                     }
                 }
