@@ -192,9 +192,8 @@ namespace Reticle
             XDocument xdoc = XDocument.Load(Application.StartupPath + "\\files\\config.xml");
             // Descendants matches Settings elements at any depth, and each one is overwritten with
             // the same values.
-            foreach (var xcreds_base in xdoc.Descendants("Settings"))
+            foreach (XElement xread in xdoc.Descendants("Settings"))
             {
-                XElement xread = xcreds_base;
                 xread.Element("chatevent").Value = convertChatEvent(cmbChatEvent.Text);
 
                 if (chkConvertURL.Checked)
@@ -262,9 +261,8 @@ namespace Reticle
                 }
             }
 
-            foreach (var xverbytes_base in xdoc.Descendants("Verbytes"))
+            foreach (XElement xread in xdoc.Descendants("Verbytes"))
             {
-                XElement xread = xverbytes_base;
                 // Text is stored exactly as typed, and this method does no format check.
                 xread.Element("star").Value = txtVerbyteSTAR.Text;
                 xread.Element("w2bn").Value = txtVerbyteW2BN.Text;
